@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GameCompleted : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		GameObject btnNext = transform.Find ("btnNext").gameObject;
+		UIEventListener.Get (btnNext.gameObject).onClick += OnClickNext;
+	}
+
+	void OnClickNext(GameObject source){
+		Application.LoadLevel ("home");
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Round is the zero default for new fields.
+/// </summary>
+public enum MegaHoseType
+{
+	Round,
+	Rectangle,
+	DSection
+}
