@@ -1,0 +1,7 @@
+namespace GoogleMobileAds.Api
+{
+    /// The size of a banner ad.
+    public class AdSize
+    {
+    }
+}
