@@ -77,8 +77,8 @@ public static class Scenes {
 		BasicPopup(ui, "PopupConnecting");
 	}
 
-	// The city of a campaign, with one enemy per mission: the first straight ahead of the launch
-	// point, the others off to the sides and lower, so that they need steering.
+	// The city of a campaign, with one enemy per mission: the first a plane straight ahead of the
+	// launch point, the others off to the sides and lower, so that they need steering.
 	public static void Level (int campaign) {
 		Vector3 launch = launchPoints[campaign] + Vector3.down * 5f;
 		Make("GameLoader", null, typeof(GameLoader)).GetComponent<GameLoader>().campaign = campaign;
@@ -96,8 +96,8 @@ public static class Scenes {
 		for (int i = 0; i < 4; i++) {
 			Box(Make("building" + i, null), new Vector3(i % 2 == 0 ? -200f : 200f, 80f, launch.z + 100f + i * 400f), new Vector3(80f, 160f, 80f));
 		}
-		for (int i = 0; i < 2; i++) {
-			GameObject energy = Box(Make("energy" + i, null, typeof(Energy)), launch + new Vector3(40f, 0f, 150f + i * 600f), new Vector3(10f, 10f, 10f));
+		for (int i = 0; i < 3; i++) {
+			GameObject energy = Box(Make("energy" + i, null, typeof(Energy)), launch + new Vector3(40f, 0f, 150f + i * 350f), new Vector3(10f, 10f, 10f));
 			energy.tag = "Energy";
 			Make("modelContainer", energy);
 			Make("energyTarget", energy, typeof(GUITexture));
@@ -108,6 +108,7 @@ public static class Scenes {
 		for (int i = 0; i < enemies.Length; i++) {
 			Vector3 position = i == 0 ? launch + Vector3.forward * 250f : new Vector3((i % 2 == 0 ? 1f : -1f) * (40f + i % 5 * 30f), 20f, launch.z + 250f + i * 60f);
 			enemies[i] = Make("enemy" + i, order, typeof(Enemy));
+			enemies[i].GetComponent<Enemy>().isPlane = i == 0;
 			enemies[i].transform.position = position;
 			Box(Make("enemyModel", enemies[i], typeof(Renderer)), position, new Vector3(30f, 30f, 30f));
 			Make("fire", enemies[i]);

@@ -87,13 +87,13 @@ public class CampaignPanel : MonoBehaviour {
 
 		if (product == null) {
 			priceField.text = "LOADING...";
-			__locked = PlayerPrefs.GetInt (productID, 0) == 0;
+			__locked = !InAppPurchase.instance.IsPurchased (productID);
 			if(!__locked){
 				priceField.text = "PLAY";
 			}
 			return;
 		} else {
-			__locked = PlayerPrefs.GetInt (productID, 0) == 0;
+			__locked = !InAppPurchase.instance.IsPurchased (productID);
 			if(__locked){
 				priceField.text = product.price;
 			}else{

@@ -386,7 +386,7 @@ public class DrivingState : GameState {
 			
 		}
 		
-		missile.transform.Translate(Vector3.forward * missileSpeed * Time.deltaTime, Space.World);
+		missile.transform.Translate(Vector3.forward * missileSpeed * Time.deltaTime, Space.Self);
 		
 		
 		

@@ -131,6 +131,7 @@ public class EnemyIntroState : GameState{
 		popupControl.transform.localScale = new Vector3(0.7f, 0.7f,0.7f);
 		popupControl.GetComponent<UIPanel>().Invalidate(true);
 		popupControl.GetComponent<UIPanel>().Refresh();
+		popupControl.SendMessage("Open", SendMessageOptions.DontRequireReceiver);
 		
 		TweenScale.Begin(popupControl, 0.6f, new Vector3(1.0f,1.0f,1.0f));
 		

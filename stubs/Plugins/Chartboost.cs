@@ -1,5 +1,5 @@
 // Stand-in for the Chartboost SDK: an ad network with no network behind it. An interstitial
-// cached in one frame is ready from the next; showing it logs it.
+// cached in one frame is ready from the next; requests and shows are logged.
 using System;
 using UnityEngine;
 
@@ -22,7 +22,10 @@ namespace ChartboostSDK {
 	public static class CBExternal {
 		static int cachedFrame = -1;
 
-		public static void cacheInterstitial (CBLocation location) { cachedFrame = Time.frameCount; }
+		public static void cacheInterstitial (CBLocation location) {
+			cachedFrame = Time.frameCount;
+			Debug.Log("Chartboost interstitial requested at " + location);
+		}
 
 		public static bool hasInterstitial (CBLocation location) { return cachedFrame >= 0 && Time.frameCount > cachedFrame; }
 

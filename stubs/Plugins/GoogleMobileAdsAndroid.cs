@@ -19,6 +19,7 @@ namespace GoogleMobileAds.Android {
 		public void LoadAd (AdRequest request) {
 			requestedFrame = Time.frameCount;
 			loaded = false;
+			Debug.Log("Admob interstitial requested");
 		}
 
 		public bool IsLoaded () {

@@ -17,7 +17,7 @@ namespace UnityEngine {
 		static List<KeyValuePair<string, bool>> pendingLoads = new List<KeyValuePair<string, bool>>();
 		static List<AsyncOperation> asyncLoads = new List<AsyncOperation>();
 		static List<Routine> routines = new List<Routine>();
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 
 		class Routine {
 			public MonoBehaviour owner;
@@ -44,7 +44,9 @@ namespace UnityEngine {
 			Input.acceleration = Vector3.zero;
 			Input.heldKeys.Clear();
 			UICamera.touchCount = 0;
+			UICamera.lastHit = new RaycastHit();
 			quit = false;
+			Application.loadedLevelName = string.Empty;
 		}
 
 		public static void Frames (int count) {
@@ -183,7 +185,7 @@ namespace UnityEngine {
 		// Calls a message method of that name, public or not, taking no value or the one given;
 		// an exception is logged and the frame goes on, as in Unity.
 		internal static bool Call (Component c, string name, object value = null) {
-			string key = c.GetType().FullName + "." + name;
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(c.GetType(), name);
 			MethodInfo method;
 			if (!methods.TryGetValue(key, out method)) {
 				for (Type t = c.GetType(); t != null && method == null; t = t.BaseType) {
