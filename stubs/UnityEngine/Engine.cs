@@ -168,7 +168,7 @@ namespace UnityEngine {
 	}
 
 	public enum TextureFormat { RGB24 }
-	public enum FilterMode { Point, Bilinear }
+	public enum FilterMode { Bilinear }
 
 	public class Texture : Object {
 		public int width, height;

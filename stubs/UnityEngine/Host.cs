@@ -208,7 +208,7 @@ namespace UnityEngine {
 			return true;
 		}
 
-		// A coroutine runs to its first yield at once.
+		// A coroutine runs to its first yield at once; an exception ends it and is logged.
 		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator routine) {
 			Routine r = new Routine();
 			r.owner = owner;
@@ -220,7 +220,14 @@ namespace UnityEngine {
 		static void Step (Routine r) {
 			while (r.stack.Count > 0) {
 				IEnumerator top = r.stack.Peek();
-				if (!top.MoveNext()) {
+				bool more;
+				try {
+					more = top.MoveNext();
+				} catch (Exception e) {
+					Console.WriteLine("Exception in a coroutine of " + r.owner.GetType().Name + ": " + e);
+					break;
+				}
+				if (!more) {
 					r.stack.Pop();
 					continue;
 				}

@@ -149,7 +149,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponentsInChildren<T> () where T : Component { return gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage (string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Camera camera { get { return gameObject.camera; } }
