@@ -63,7 +63,8 @@ public static class Scenes {
 		Autopromo(ui);
 	}
 
-	// The airport's intro animation sends OnPlaneDisplayed and OnFlyCompleted to "Airport".
+	// The paid campaigns' airport intros send OnPlaneDisplayed and OnFlyCompleted to "Airport";
+	// the free campaign's sends only OnFlyCompleted.
 	public static void Airport (int campaign) {
 		Services();
 		GameObject airport = Make("Airport", null, typeof(Animator), typeof(AirportManager));
@@ -135,6 +136,7 @@ public static class Scenes {
 	}
 
 	// The game, added to a level: the managers, cameras, plane, missiles, sounds, HUD and panels.
+	// The missiles carry a small trigger box and wait where the plane's intro starts.
 	// The plane's intro animation sends Fire (and Wait0..2, TooLate) to "PlaneAnimated/animation";
 	// the explosion's sends OnExplosionStarted and OnExplosionCompleted to "ExplosionAnimated".
 	public static void Game () {
@@ -151,7 +153,8 @@ public static class Scenes {
 		managers.GetComponent<CameraManager>().cameras = new[] { targetIntroCamera, introCamera, mainCamera, explosionCamera };
 		GameObject plane = Make("Plane", null);
 		foreach (string name in new[] { "Missil0", "Missile4" }) {
-			GameObject missile = Make(name, null, typeof(Missile), typeof(MissileColiderProxy));
+			GameObject missile = Box(Make(name, null, typeof(Missile), typeof(MissileColiderProxy)), new Vector3(0f, 150f, -680f), new Vector3(1f, 1f, 4f));
+			missile.GetComponent<BoxCollider>().isTrigger = true;
 			Make("light", missile);
 			Make("fire", missile);
 			Make("missil", missile);
@@ -176,7 +179,7 @@ public static class Scenes {
 		Make("Camera", ui, typeof(Camera), typeof(UICamera));
 		GameObject marker = Make("PlaneMarker", ui, typeof(UIFollowTarget));
 		marker.GetComponent<UIFollowTarget>().target = plane.transform;
-		Make("label", marker, typeof(UILabel));
+		Make("label", marker, typeof(UILabel)).SetActive(false);
 		Buttons(Make("DebugPanel", ui, typeof(DebugGame)), "btnNext");
 		BasicPopup(ui, "PopupLoading");
 		BasicPopup(ui, "PopupConnecting");

@@ -46,11 +46,15 @@ public abstract class GameTest {
 	}
 
 	// The stick pulled toward the ground until the missile hits it.
-	protected static void Crash () {
+	protected static void Crash () { Steer(new Vector3(0f, -0.3f, 0f), 420); }
+
+	// A touch at the screen's origin, then dragged to the point and held for the frames.
+	protected static void Steer (Vector3 point, int frames) {
 		UICamera.touchCount = 1;
+		UICamera.lastHit.point = Vector3.zero;
 		Host.Frame();
-		UICamera.lastHit.point = new Vector3(0f, -0.3f, 0f);
-		Host.Frames(420);
+		UICamera.lastHit.point = point;
+		Host.Frames(frames);
 		UICamera.touchCount = 0;
 	}
 

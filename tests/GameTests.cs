@@ -213,6 +213,7 @@ public class GameTests : GameTest {
 	[Fact]
 	public void CamerasPanelsAndViewport () {
 		Briefing(0, 0);
+		Assert.False(Find("UI Root (3D)/PlaneMarker/label").activeSelf);
 		CameraManager.SetCamera("IntroCamera");
 		Assert.False(Find("Main Camera").activeSelf);
 		CameraManager.SetCamera("none");
@@ -238,11 +239,14 @@ public class GameTests : GameTest {
 	[Fact]
 	public void DebugTools () {
 		Briefing(0, 0);
+		Launch();
+		Steer(new Vector3(5f, 0f, 0f), 90);
+		Host.Frames(150);
+		Assert.IsType<DrivingState>(State);
+		Assert.Contains("missile colide", Log);
 		Click("UI Root (3D)/DebugPanel/btnNext");
 		Host.Frame();
 		Assert.IsType<VictoryState>(State);
-		Find("Missil0").SendMessage("OnTriggerEnter");
-		Assert.Contains("missile colide", Log);
 		Load("trailer");
 		Assert.Equal("level0", Application.loadedLevelName);
 	}

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -173,6 +174,7 @@ public class HomeTests : GameTest {
 	[Fact]
 	public void MemoryBox () {
 		Load("home");
-		Assert.Matches(@"^Memory : 0 - [1-9]\d*$", GUI.lastText);
+		Host.Frame();
+		Assert.Single(Regex.Matches(Log, @"^Memory : 0 - [1-9]\d*\r?$", RegexOptions.Multiline));
 	}
 }

@@ -164,7 +164,13 @@ namespace UnityEngine {
 	public static class GUI {
 		public static string lastText;
 
-		public static void Box (Rect position, string text) { lastText = text; }
+		// The box's text is printed when it differs from the box last drawn.
+		public static void Box (Rect position, string text) {
+			if (text != lastText) {
+				Debug.Log(text);
+			}
+			lastText = text;
+		}
 	}
 
 	public enum TextureFormat { RGB24 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: the host's side of the engine, driven by example/ and the tests.
 // It keeps the live objects, loads the scenes that the host registers, and runs the frames:
-// a pending scene load, Awake and OnEnable, Start, FixedUpdate, Update, coroutines, LateUpdate, OnGUI.
+// a pending scene load, Awake and OnEnable, Start, FixedUpdate, triggers, Update, coroutines,
+// LateUpdate, OnGUI.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +46,7 @@ namespace UnityEngine {
 			Input.heldKeys.Clear();
 			UICamera.touchCount = 0;
 			UICamera.lastHit = new RaycastHit();
+			GUI.lastText = null;
 			quit = false;
 			Application.loadedLevelName = string.Empty;
 		}
@@ -78,6 +80,7 @@ namespace UnityEngine {
 				}
 			}
 			Each("FixedUpdate");
+			Physics.SendTriggers();
 			Each("Update");
 			foreach (Routine r in routines.ToArray()) {
 				if (r.owner.destroyed) {

@@ -1,10 +1,12 @@
 // Stand-in for the Unity engine's physics and cameras: box colliders hit by raycasts, a rigidbody
-// that moves its object, and cameras that project by perspective.
+// that moves its object, trigger messages, and cameras that project by perspective.
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
 
 	public class Collider : Component {
+		public bool isTrigger;
 	}
 
 	// A box of the given world size centred on its object; its rotation is not taken in.
@@ -17,6 +19,41 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
+		static HashSet<KeyValuePair<BoxCollider, BoxCollider>> touching = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
+
+		// A trigger box and another box that overlap now and did not in the last frame each get
+		// OnTriggerEnter with the other collider.
+		internal static void SendTriggers () {
+			BoxCollider[] boxes = Host.Components().OfType<BoxCollider>().Where(b => b.gameObject.activeInHierarchy).ToArray();
+			HashSet<KeyValuePair<BoxCollider, BoxCollider>> now = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
+			foreach (BoxCollider trigger in boxes.Where(b => b.isTrigger)) {
+				foreach (BoxCollider other in boxes.Where(b => !b.isTrigger && Overlap(trigger, b))) {
+					KeyValuePair<BoxCollider, BoxCollider> pair = new KeyValuePair<BoxCollider, BoxCollider>(trigger, other);
+					now.Add(pair);
+					if (!touching.Contains(pair)) {
+						Enter(trigger, other);
+						Enter(other, trigger);
+					}
+				}
+			}
+			touching = now;
+		}
+
+		static bool Overlap (BoxCollider a, BoxCollider b) {
+			for (int i = 0; i < 3; i++) {
+				if (System.Math.Abs(a.transform.position[i] - b.transform.position[i]) > (a.size[i] + b.size[i]) * 0.5f) {
+					return false;
+				}
+			}
+			return true;
+		}
+
+		static void Enter (Collider self, Collider other) {
+			foreach (Component c in self.gameObject.components.ToArray()) {
+				Host.Call(c, "OnTriggerEnter", other);
+			}
+		}
+
 		// The nearest box that the ray enters in front of its origin; a ray from inside a box misses it.
 		public static bool Raycast (Ray ray, out RaycastHit hit) {
 			hit = new RaycastHit();
