@@ -1,13 +1,9 @@
-// Stand-in for the Google Analytics plugin (GoogleAnalyticsV3, EventHitBuilder): keeps and logs
-// each event hit instead of sending it.
-using System.Collections.Generic;
+// Stand-in for the Google Analytics plugin (GoogleAnalyticsV3, EventHitBuilder): logs each event
+// hit instead of sending it.
 using UnityEngine;
 
 public class GoogleAnalyticsV3 {
-	public List<string> hits = new List<string>();
-
 	public void LogEvent (EventHitBuilder builder) {
-		hits.Add(builder.ToString());
 		Debug.Log("Analytics: " + builder);
 	}
 }

@@ -162,7 +162,7 @@ namespace UnityEngine {
 	}
 
 	public static class GUI {
-		public static string lastText;
+		internal static string lastText;
 
 		// The box's text is printed when it differs from the box last drawn.
 		public static void Box (Rect position, string text) {

@@ -1,19 +1,11 @@
-using System;
 using GoogleMobileAds.Common;
 
 namespace GoogleMobileAds.Api
 {
-    /// An interstitial ad; the platform client does the work and reports back through the listener.
+    /// An interstitial ad; the platform client does the work. No script listens to the ad's events.
     public class InterstitialAd : IAdListener
     {
         private IGoogleMobileAdsInterstitialClient client;
-
-        public event EventHandler<EventArgs> AdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
-        public event EventHandler<EventArgs> AdOpened;
-        public event EventHandler<EventArgs> AdClosing;
-        public event EventHandler<EventArgs> AdClosed;
-        public event EventHandler<EventArgs> AdLeftApplication;
 
         public InterstitialAd(string adUnitId)
         {
@@ -36,45 +28,11 @@ namespace GoogleMobileAds.Api
             client.ShowInterstitial();
         }
 
-        void IAdListener.FireAdLoaded()
-        {
-            Fire(AdLoaded);
-        }
-
-        void IAdListener.FireAdFailedToLoad(string message)
-        {
-            if (AdFailedToLoad != null)
-            {
-                AdFailedToLoad(this, new AdFailedToLoadEventArgs() { Message = message });
-            }
-        }
-
-        void IAdListener.FireAdOpened()
-        {
-            Fire(AdOpened);
-        }
-
-        void IAdListener.FireAdClosing()
-        {
-            Fire(AdClosing);
-        }
-
-        void IAdListener.FireAdClosed()
-        {
-            Fire(AdClosed);
-        }
-
-        void IAdListener.FireAdLeftApplication()
-        {
-            Fire(AdLeftApplication);
-        }
-
-        private void Fire(EventHandler<EventArgs> handler)
-        {
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
-            }
-        }
+        void IAdListener.FireAdLoaded() { }
+        void IAdListener.FireAdFailedToLoad(string message) { }
+        void IAdListener.FireAdOpened() { }
+        void IAdListener.FireAdClosing() { }
+        void IAdListener.FireAdClosed() { }
+        void IAdListener.FireAdLeftApplication() { }
     }
 }
