@@ -208,6 +208,9 @@ public class GameTests : GameTest {
 		Assert.Equal(-6.5f, Find("car").transform.position.z, 2);
 		Assert.Equal(new Vector3(-150f, 0f, 87f), Find("pedestrian").transform.position);
 		Assert.Equal(Quaternion.identity.w, Find("pedestrian").transform.rotation.w, 4);
+		Find("walkway").transform.position = new Vector3(50f, 0f, 0f);
+		Host.Frame();
+		Assert.Equal(Quaternion.identity.w, Find("pedestrian").transform.rotation.w, 4);
 	}
 
 	[Fact]

@@ -139,6 +139,10 @@ public class HomeTests : GameTest {
 		Assert.True(Find(container).GetComponent<TweenPosition>().enabled);
 		Click(container + "/background");
 		Assert.Contains("OpenURL https://autopromo.example/advertising/market/com.elvevo.airstrike.bomber", Log);
+		Application.platform = RuntimePlatform.WindowsEditor;
+		Load("home");
+		Click(container + "/background");
+		Assert.Contains("OpenURL https://autopromo.example/advertising/market/YOUR_EDITOR_KEY", Log);
 	}
 
 	[Fact]

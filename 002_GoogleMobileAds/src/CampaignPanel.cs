@@ -115,7 +115,7 @@ public class CampaignPanel : MonoBehaviour {
 			GameStatics.currentMission = PlayerPrefs.GetInt ("campaign" + campaignIndex + "Level", 0); 
 			if (GameStatics.currentMission == GameStatics.levelsCount [campaignIndex]) {
 				GameStatics.isFreeMode = true;
-				GameStatics.currentMission = Random.Range(0, GameStatics.levelsCount [campaignIndex]-1);
+				GameStatics.currentMission = Random.Range(0, GameStatics.levelsCount [campaignIndex]);
 			}
 			else {
 				GameStatics.isFreeMode = false;

@@ -73,7 +73,7 @@ public class DrivingState : GameState {
 		}
 		
 		missile = GameObject.Find(missileName);
-		missile.transform.rotation = new Quaternion(0, 0, 0, 0);
+		missile.transform.rotation = Quaternion.identity;
 		explosion = GameObject.Find("explosion");
 		ms = missile.GetComponent<Missile>();
 		missilePrecision = ms.precision;
@@ -226,7 +226,7 @@ public class DrivingState : GameState {
 		if (!TestMode.instance.unlimitedEnergy && !GameStatics.useSpecialMissile)
 		{
 			// Drains 0.06 per second, so a full tank lasts about 16.7 seconds without pickups.
-			currentEnergy -= 0.06f * Time.deltaTime;
+			currentEnergy = Mathf.Max(0.0f, currentEnergy - 0.06f * Time.deltaTime);
 		}
 
 		// The gauge sprite shows a full tank at fill 0.322, e.g. energy 0.5 gives 0.161.

@@ -25,7 +25,12 @@ public class ElvevoAutopromo : MonoBehaviour {
 		GetComponent<UIPanel>().alpha = 0;
 	}
 	void Start () {
-		__key = androidKey;
+		switch (Application.platform) {
+		case RuntimePlatform.IPhonePlayer: __key = itunesKEY; break;
+		case RuntimePlatform.WP8Player: __key = windowPhoneKey; break;
+		case RuntimePlatform.WindowsEditor: case RuntimePlatform.OSXEditor: __key = editorKey; break;
+		default: __key = androidKey; break;
+		}
 		container = transform.Find("Anchor/autopromoContainer").GetComponent<UIWidget>();
 		
 		// The textures are static, so a later instance skips the download and reuses what an

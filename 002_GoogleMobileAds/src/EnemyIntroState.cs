@@ -32,7 +32,7 @@ public class EnemyIntroState : GameState{
 		GameObject camAnimated = GameObject.Find("EnemyIntroAnimated");
 		camAnimPosition = camAnimated.transform;
 		camAnimPosition.position = camPosition.position;
-		camAnimPosition.rotation = new Quaternion(0,0,0,0);
+		camAnimPosition.rotation = Quaternion.identity;
 		camAnimPosition.Rotate(camPosition.eulerAngles.x,camPosition.eulerAngles.y,camPosition.eulerAngles.z);
 		
 		AudioSource briefingLoop = GameObject.Find("briefingLoop").audio;
@@ -223,7 +223,7 @@ public class EnemyIntroState : GameState{
 		camAnimPosition.position = camPosition.position;
 		// Resets then applies the Euler angles each frame so the animated camera mirrors
 		// camPosition exactly.
-		camAnimPosition.rotation = new Quaternion(0, 0, 0, 0);
+		camAnimPosition.rotation = Quaternion.identity;
 		camAnimPosition.Rotate(camPosition.eulerAngles.x,
 								camPosition.eulerAngles.y,
 								camPosition.eulerAngles.z);

@@ -34,7 +34,7 @@ public class GameoverState : GameState
 		}
 		GameObject missile = GameObject.Find( missileName);
 		missile.transform.position = Vector3.zero;
-		missile.transform.rotation = new Quaternion();
+		missile.transform.rotation = Quaternion.identity;
 
 		explosion.transform.rotation = rotation;
 		// Moves the explosion 0.2 units out along the normal, so it sits just off the surface

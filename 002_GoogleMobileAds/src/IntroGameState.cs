@@ -41,7 +41,7 @@ public class IntroGameState : GameState
 		
 		missil.transform.parent = planeContainer.transform;
 		missil.transform.localPosition = Vector3.zero ;
-		missil.transform.localRotation = new Quaternion();
+		missil.transform.localRotation = Quaternion.identity;
 		
 		Missile missilescript = missil.GetComponent<Missile>();
 		// Firing stays off during the intro.

@@ -48,9 +48,9 @@ public class LaunchingState : GameState
 		mainCamera.transform.position = localPos;
 		launchingTime += Time.deltaTime;
 
-		// SetGameState only queues the switch, so this branch runs on every frame until the next
-		// FixedUpdate applies it.
-		if(launchingTime >= 0.5f){
+		// SetGameState only queues the switch until the next FixedUpdate, so the branch runs only
+		// while no switch is queued.
+		if(launchingTime >= 0.5f && GameStateManager.instance.nextGameState == null){
 			GameObject.Find ("missileFlying").audio.Play ();
 			GameStateManager.SetGameState ( new DrivingState ());
 		}

@@ -31,11 +31,11 @@ public class MegaCharacterFollow : MonoBehaviour {
             Vector3 np = path.FindNearestPointWorld(pos, 5, ref seg, ref tan, ref t);
 
             if (rot) {
-                // Sampling the curve slightly ahead of t gives a forward direction; if the two
-                // points coincide LookRotation gets a zero vector.
+                // Sampling the curve slightly ahead of t gives a forward direction in the path's
+                // space; if the two points coincide LookRotation gets a zero vector.
                 var l = path.splines[0].InterpCurve3D(t + 0.001f, true, ref seg);
                 Quaternion r = Quaternion.Euler(rotate);
-                Quaternion h = Quaternion.LookRotation(l - np);
+                Quaternion h = Quaternion.LookRotation(l - path.transform.InverseTransformPoint(np));
                 transform.rotation = path.transform.rotation * h * r;
             }
 

@@ -35,7 +35,7 @@ public class VictoryState : GameState
 		}
 		GameObject missile = GameObject.Find( missileName);
 		missile.transform.position = Vector3.zero;
-		missile.transform.rotation = new Quaternion();
+		missile.transform.rotation = Quaternion.identity;
 		explosion.transform.rotation = rotation;
 		explosion.transform.Translate(Vector3.forward * 0.2f,Space.Self);
 

@@ -42,8 +42,12 @@ namespace UnityEngine {
 		}
 	}
 
+	public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android, WP8Player }
+
 	public static class Application {
 		public static string loadedLevelName = string.Empty;
+		// The player runs as the Android build.
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		// Loads happen at the start of the next frame.
 		public static void LoadLevel (string name) { Host.LoadLevel(name, false); }

@@ -49,6 +49,7 @@ namespace UnityEngine {
 			GUI.lastText = null;
 			quit = false;
 			Application.loadedLevelName = string.Empty;
+			Application.platform = RuntimePlatform.Android;
 		}
 
 		public static void Frames (int count) {

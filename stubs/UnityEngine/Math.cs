@@ -153,7 +153,7 @@ namespace UnityEngine {
 				a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t));
 		}
 
-		// A zero quaternion, as the scripts' new Quaternion(0,0,0,0), becomes the identity.
+		// A zero quaternion becomes the identity.
 		internal static Quaternion Normalize (Quaternion q) {
 			float m = Mathf.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return m < 1e-6f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
@@ -207,6 +207,7 @@ namespace UnityEngine {
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
 
 		public static float Min (float a, float b) { return Math.Min(a, b); }
+		public static float Max (float a, float b) { return Math.Max(a, b); }
 		public static float Floor (float f) { return (float)Math.Floor(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static float Tan (float f) { return (float)Math.Tan(f); }

@@ -86,5 +86,6 @@ namespace UnityEngine {
 
 		public Vector3 TransformDirection (Vector3 direction) { return rotation * direction; }
 		public Vector3 TransformDirection (float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
+		public Vector3 InverseTransformPoint (Vector3 point) { return Quaternion.Inverse(rotation) * (point - position); }
 	}
 }
