@@ -55,7 +55,7 @@ public class MegaShape : MonoBehaviour {
 
 	// The nearest point of the first spline, in world space; alpha is its fraction of the length.
 	public Vector3 FindNearestPointWorld (Vector3 position, int iterations, ref int segment, ref Vector3 tangent, ref float alpha) {
-		Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+		Vector3 local = transform.InverseTransformPoint(position);
 		IList<Vector3> points = splines[0].points;
 		float best = float.MaxValue, walked = 0f, length = Polyline.Length(points);
 		Vector3 nearest = points[0];

@@ -101,7 +101,7 @@ namespace UnityEngine {
 
 		// x and y run from 0 to 1 across the view; z is the depth in front of the camera.
 		public Vector3 WorldToViewportPoint (Vector3 position) {
-			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			Vector3 p = transform.InverseTransformPoint(position);
 			float halfHeight = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * p.z;
 			return new Vector3(0.5f + p.x / (2f * halfHeight * aspect), 0.5f + p.y / (2f * halfHeight), p.z);
 		}

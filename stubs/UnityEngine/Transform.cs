@@ -39,7 +39,7 @@ namespace UnityEngine {
 
 		public Vector3 position {
 			get { return mParent == null ? localPosition : mParent.position + mParent.rotation * localPosition; }
-			set { localPosition = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * (value - mParent.position); }
+			set { localPosition = mParent == null ? value : mParent.InverseTransformPoint(value); }
 		}
 
 		public Quaternion rotation {
