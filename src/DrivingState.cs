@@ -79,7 +79,7 @@ public class DrivingState : GameState {
 		missilePrecision = ms.precision;
 		missileSpeed = ms.speed;
 
-		ms.EnbableFire(true);
+		ms.EnableFire(true);
 		
 		enemy = EnemyOrder.GetEnemyAt(GameStatics.currentMission) as GameObject;
 		enemyTargetSprite = GameObject.Find("EnemyTarget").GetComponent<GUITexture>() ;
@@ -261,11 +261,11 @@ public class DrivingState : GameState {
 			}
 			// With no energy the missile stops firing; Drive then pulls its pitch toward 70
 			// degrees so it falls.
-			ms.EnbableFire(false);
+			ms.EnableFire(false);
 		}
 		else
 		{
-			ms.EnbableFire(true);
+			ms.EnableFire(true);
 		}
 		
 	}
@@ -411,12 +411,12 @@ public class DrivingState : GameState {
 			CameraManager.current.transform.localRotation = rot;
 		}
 		
-		Quaternion tempvar = Quaternion.Lerp(HUD3D.transform.localRotation, HUDRotationTarget, 0.5f);
+		Quaternion hudRotation = Quaternion.Lerp(HUD3D.transform.localRotation, HUDRotationTarget, 0.5f);
 		
 		// Removes roll from the HUD rotation.
-		tempvar.z = 0.0f;
+		hudRotation.z = 0.0f;
 		
-		HUD3D.transform.rotation = tempvar;
+		HUD3D.transform.rotation = hudRotation;
 	}
 					
 	

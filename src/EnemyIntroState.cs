@@ -127,15 +127,15 @@ public class EnemyIntroState : GameState{
 		this.popupName = popupName;
 		PanelManager.ActivatePanel(popupName);
 		
-		GameObject popupControl = GameObject.Find(popupName);
-		popupControl.transform.localScale = new Vector3(0.7f, 0.7f,0.7f);
-		popupControl.GetComponent<UIPanel>().Invalidate(true);
-		popupControl.GetComponent<UIPanel>().Refresh();
-		popupControl.SendMessage("Open", SendMessageOptions.DontRequireReceiver);
+		GameObject popup = GameObject.Find(popupName);
+		popup.transform.localScale = new Vector3(0.7f, 0.7f,0.7f);
+		popup.GetComponent<UIPanel>().Invalidate(true);
+		popup.GetComponent<UIPanel>().Refresh();
+		popup.SendMessage("Open", SendMessageOptions.DontRequireReceiver);
 		
-		TweenScale.Begin(popupControl, 0.6f, new Vector3(1.0f,1.0f,1.0f));
+		TweenScale.Begin(popup, 0.6f, new Vector3(1.0f,1.0f,1.0f));
 		
-		backgroundPopup = popupControl.transform.Find("backgroundBlack").GetComponent<UIButton>();
+		backgroundPopup = popup.transform.Find("backgroundBlack").GetComponent<UIButton>();
 		// The handler is added on every open and removed in ClosePopup; closing is needed to avoid
 		// stacking.
 		UIEventListener.Get(backgroundPopup.gameObject).onClick += OnClickPopup;

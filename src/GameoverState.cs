@@ -47,12 +47,12 @@ public class GameoverState : GameState
 		// camera in use at impact.
 		Transform camera = CameraManager.current.transform;
 		CameraManager.SetCamera ("ExplosionCamera");
-		GameObject missileAnimated = GameObject.Find ("ExplosionAnimated");
-		Animator anim = missileAnimated.GetComponent<Animator>();
+		GameObject explosionAnimated = GameObject.Find ("ExplosionAnimated");
+		Animator anim = explosionAnimated.GetComponent<Animator>();
 		anim.Play("Explosion",-1,0);
 		Debug.Log ( "playing animation " + Time.timeScale);
-		missileAnimated.transform.position = camera.position;
-		missileAnimated.transform.rotation = camera.rotation;
+		explosionAnimated.transform.position = camera.position;
+		explosionAnimated.transform.rotation = camera.rotation;
 		
 	}
 

@@ -45,7 +45,7 @@ public class IntroGameState : GameState
 		
 		Missile missilescript = missil.GetComponent<Missile>();
 		// Firing stays off during the intro.
-		missilescript.EnbableFire (false);
+		missilescript.EnableFire (false);
 		anim = planeAnimated.transform.FindChild("animation").GetComponent<Animator>();
 		anim.Play("IntroPlane",-1,0);
 		GameObject launchPanel = GameObject.Find("LaunchPanel");

@@ -14,11 +14,11 @@ public class Missile : MonoBehaviour {
 	void Start () {
 		light = transform.Find ("light").gameObject;
 		fire = transform.Find ("fire").gameObject;
-		EnbableFire (false);
+		EnableFire (false);
 		submissil = transform.Find ("missil");
 	}
 
-	public void EnbableFire(bool enabled){
+	public void EnableFire(bool enabled){
 		light.SetActive (enabled);
 		fire.SetActive (enabled);
 	}

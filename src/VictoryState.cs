@@ -44,11 +44,11 @@ public class VictoryState : GameState
 		// use at impact.
 		Transform camera = CameraManager.current.transform;
 		CameraManager.SetCamera ("ExplosionCamera");
-		GameObject missileAnimated = GameObject.Find ("ExplosionAnimated");
-		Animator anim = missileAnimated.GetComponent<Animator>();
+		GameObject explosionAnimated = GameObject.Find ("ExplosionAnimated");
+		Animator anim = explosionAnimated.GetComponent<Animator>();
 		anim.Play("Explosion",-1,0);
-		missileAnimated.transform.position = camera.position;
-		missileAnimated.transform.rotation = camera.rotation;
+		explosionAnimated.transform.position = camera.position;
+		explosionAnimated.transform.rotation = camera.rotation;
 		
 	}
 
