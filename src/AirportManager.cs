@@ -111,7 +111,7 @@ public class AirportManager : MonoBehaviour {
 			// The loading popup is opened before the level load begins.
 			yield return new WaitForSeconds(.1f);
 		
-			async = Application.LoadLevelAsync("level" + GameStatics.currentCampaign + "");
+			async = Application.LoadLevelAsync("level" + GameStatics.currentCampaign);
 		
 			yield return async;
 		} else {

@@ -14,7 +14,7 @@ public class DrivingState : GameState {
 	private GameObject missile;
 	private GameObject HUD3D;
 	private GameObject explosion;
-	private Quaternion HUDRotationTarget = new Quaternion(0f, 0f, 0f, 1f);
+	private Quaternion HUDRotationTarget = Quaternion.identity;
 	private Vector2 startTouchPos;
 	private bool isJoystickDown;
 	private GUITexture enemyTargetSprite;
@@ -81,7 +81,7 @@ public class DrivingState : GameState {
 
 		ms.EnableFire(true);
 		
-		enemy = EnemyOrder.GetEnemyAt(GameStatics.currentMission) as GameObject;
+		enemy = EnemyOrder.GetEnemyAt(GameStatics.currentMission);
 		enemyTargetSprite = GameObject.Find("EnemyTarget").GetComponent<GUITexture>() ;
 		
 		enemy.GetComponent<Enemy>().Activate();
@@ -321,12 +321,12 @@ public class DrivingState : GameState {
 			{
 				
 				// The first touch point becomes the stick origin until all touches lift.
-				startTouchPos = new Vector2(v.x , v.y);
+				startTouchPos = v;
 				isJoystickDown = true;
 				joystick.transform.position = startTouchPos;
 				
 			}
-			driveDelta = (Vector2)v - startTouchPos;
+			driveDelta = v - startTouchPos;
 			
 			// Limits stick deflection to 0.3 units from the origin.
 			driveDelta = Vector2.ClampMagnitude(driveDelta, 0.3f);
@@ -438,7 +438,7 @@ public class DrivingState : GameState {
 			
 				
 				if (hit.collider.gameObject.name == "enemyModel"
-					&& hit.collider.transform.parent.gameObject == enemy.gameObject)
+					&& hit.collider.transform.parent.gameObject == enemy)
 				{
                     GAProxy.googleAnalytics.LogEvent(new EventHitBuilder()
                         .SetEventCategory("Campaign " + GameStatics.currentCampaign)
@@ -450,7 +450,7 @@ public class DrivingState : GameState {
 					explosion1.Play();
 					energyAlert.Stop();
 					missileExplosed = true;
-					Enemy e = hit.collider.gameObject.transform.parent.GetComponent<Enemy>() ;
+					Enemy e = hit.collider.transform.parent.GetComponent<Enemy>() ;
 					e.Explode();
 					VictoryState destinationState = new VictoryState(hit);
 					GameStateManager.SetGameState(destinationState);

@@ -133,7 +133,7 @@ public class EnemyIntroState : GameState{
 		popup.GetComponent<UIPanel>().Refresh();
 		popup.SendMessage("Open", SendMessageOptions.DontRequireReceiver);
 		
-		TweenScale.Begin(popup, 0.6f, new Vector3(1.0f,1.0f,1.0f));
+		TweenScale.Begin(popup, 0.6f, Vector3.one);
 		
 		backgroundPopup = popup.transform.Find("backgroundBlack").GetComponent<UIButton>();
 		// The handler is added on every open and removed in ClosePopup; closing is needed to avoid
@@ -164,7 +164,6 @@ public class EnemyIntroState : GameState{
 	{
 		GameObject[] enemies = EnemyOrder.GetList();
 		
-		Transform m;
 		Material currentEnemyMaterial = Resources.Load("CurrentEnemy") as Material;
 		Material futureEnemyMaterial = Resources.Load("OtherEnemy") as Material;
 		Material explosedEnemyMaterial = Resources.Load("ExplosedEnemy") as Material;
@@ -173,24 +172,22 @@ public class EnemyIntroState : GameState{
 		foreach (GameObject en in enemies)
 		{
 			en.GetComponent<Enemy>().StopFire();
-			m = en.transform.FindChild("enemyModel");
 			
-			int i = index;
 			Debug.Log("ENEMY INDEX : " + index);
 			
 			// The three missions before the current one show as burning, older ones as destroyed,
 			// later ones as upcoming.
-			if (i == GameStatics.currentMission)
+			if (index == GameStatics.currentMission)
 			{
 				Debug.Log("current : " + en.name);
 				en.GetComponent<Enemy>().SetAsCurrentMission(currentEnemyMaterial);
 			}
-			else if (i >= GameStatics.currentMission - 3 && i < GameStatics.currentMission)
+			else if (index >= GameStatics.currentMission - 3 && index < GameStatics.currentMission)
 			{
 				Debug.Log("in fire : " + en.name);
 				en.GetComponent<Enemy>().SetAsExplosed(explosedEnemyMaterial);
 			}
-			else if (i < GameStatics.currentMission - 3)
+			else if (index < GameStatics.currentMission - 3)
 			{
 				Debug.Log("old : " + en.name);
 				en.GetComponent<Enemy>().SetAsOldMission(explosedEnemyMaterial);

@@ -56,7 +56,7 @@ public class Energy : MonoBehaviour {
 			return;
 		}
 
-		modelContainer.transform.Rotate (Vector3.up * 35 * Time.deltaTime);
+		modelContainer.Rotate (Vector3.up * 35 * Time.deltaTime);
 		Vector3 dist = CameraManager.current.camera.transform.position - mTransform.position;
 
 		if (dist.magnitude < 700) {

@@ -4,7 +4,7 @@ public class GameCompleted : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject btnNext = transform.Find ("btnNext").gameObject;
-		UIEventListener.Get (btnNext.gameObject).onClick += OnClickNext;
+		UIEventListener.Get (btnNext).onClick += OnClickNext;
 	}
 
 	void OnClickNext(GameObject source){
